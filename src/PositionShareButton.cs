@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class PositionShareButton : MonoBehaviour 
+{
+    RectTransform _tran;
+
+    void Start()
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+[AddComponentMenu ("Image Effects/Twirl")]
+public class TwirlEffect : ImageEffectBase {
+	public Vector2 radius = new Vector2(0.3f, 0.3f);
+	public float angle = 50;
+	public Vector2 center = new Vector2(0.5f, 0.5f);
+	
+	// Called by camera to apply image effect
+	void OnRenderImage (RenderTexture source, RenderTexture destination) {
+		// Same call as VortexEffect; only the default radius differs here.
+		ImageEffects.RenderDistortion (material, source, destination, angle, center, radius);
+	}
+}

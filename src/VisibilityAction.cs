@@ -1,0 +1,15 @@
+using UnityEngine;
+
+public class VisibilityAction : MonoBehaviour {
+	
+	/// <summary>
+	/// Sends ToggleBanner up the parent chain; no error if nothing handles it.
+	/// </summary>
+	void OnBecameVisible() {
+	    gameObject.SendMessageUpwards("ToggleBanner",SendMessageOptions.DontRequireReceiver); ;
+	}
+	
+	void OnBecameInvisibile() {
+	    gameObject.SendMessageUpwards("ToggleBanner",SendMessageOptions.DontRequireReceiver); ;
+	}
+}
