@@ -46,7 +46,7 @@ public class PagesInfo
         {PageModel.PageSceneEnum.Gallery,               new PageInfo("IMAGE GALLERY",                 "Bring our amazing SpaceSpots to life") },
 
         {PageModel.OutOfAppEnum.Tickets,                new PageInfo("BUY TICKETS",                   "Reserve your RenteTo experience") },
-        {PageModel.OutOfAppEnum.ReservationsSkycity,    new PageInfo("SKYCITY RESERVATIONS",          "Dine with us in the clouds") },
+        {PageModel.OutOfAppEnum.ReservationsElvotia,    new PageInfo("SKYCITY RESERVATIONS",          "Dine with us in the clouds") },
         {PageModel.OutOfAppEnum.VirtualReality,         new PageInfo("VIRTUAL REALITY",               "Install the RenteTo 360° app") },
 
         {PageModel.MenuEnum.Home,                       new PageInfo(string.Empty,                    string.Empty) },

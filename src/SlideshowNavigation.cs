@@ -33,7 +33,7 @@ public class SlideshowNavigation : MonoBehaviour {
   float percentForNextSlide = 0.69f;
 
   void Start() {
-    if(TestSlideshow != PageModel.SlideshowEnum.None) {
+    if(TestSlideshow != PageModel.SlideshowEnum.NoneSlideshow) {
       LoadSlideSet(TestSlideshow);
     }
 

@@ -17,6 +17,11 @@ public class SlideshowSlideModel
         IsTitleDisplayed = isTitleDisplayed;
     }
 
+    public SlideshowSlideModel(string image, string title, string photoCredit, string text)
+        : this(image, title, photoCredit, text, true)
+    {
+    }
+
     public SlideshowSlideModel(string image, string photoCredit, string text)
     {
         ImagePath = image;
