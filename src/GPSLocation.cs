@@ -186,6 +186,8 @@ public class GPSLocation : MonoBehaviour {
 							CollectedItems[i] = "1";
 						}
 					}
+					CheckIfOnFerry();
+					SaveItems();
 				}catch{}
 			}
 		}
