@@ -1,0 +1,89 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Issue 12: collect the find spots by walking to them.</summary>
+public class FindSpotsTests : EngineTest
+{
+    public FindSpotsTests()
+    {
+        MyCollection.CollectedItems = new List<string>();
+        MyCollection.CollectedItemNames = new List<string>();
+    }
+
+    static GPSLocation startGps(LocationServiceStatus status, float latitude = 47.65f, float longitude = -122.30f)
+    {
+        Input.location.isEnabledByUser = true;
+        Input.location.status = status;
+        moveTo(latitude, longitude);
+        var gps = new GameObject("GPS", typeof(GPSLocation)).GetComponent<GPSLocation>();
+        Engine.Step();
+        return gps;
+    }
+
+    static void moveTo(float latitude, float longitude)
+    {
+        Input.location.lastData = new LocationInfo { latitude = latitude, longitude = longitude };
+    }
+
+    [Fact]
+    public void WalkingOntoAnArPointCollectsStoresAndShowsIt()
+    {
+        Transform canvas = Scenes.Ui("Canvas", null).transform;
+        Image[] buttons = new[] { "Aquarium", "Needle", "Pike", "Totem" }.Select(n => Scenes.Ui(n, canvas, typeof(Image)).GetComponent<Image>()).ToArray();
+        var checker = new GameObject("Checker", typeof(CollectionChecker)).GetComponent<CollectionChecker>();
+        checker._spritesActive = buttons.Select(b => Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero)).ToList();
+        GPSLocation gps = startGps(LocationServiceStatus.Running);
+        Engine.Run(2);
+        Assert.Equal("0,0,0,0", PlayerPrefs.GetString("_collect"));
+
+        moveTo(47.620506f, -122.34927f);
+        Engine.Run(6);
+
+        Assert.Equal("0,1,0,0", PlayerPrefs.GetString("_collect"));
+        Assert.Equal(new[] { "0", "1", "0", "0" }, MyCollection.CollectedItems);
+        Assert.Same(checker._spritesActive[1], buttons[1].overrideSprite);
+        Assert.Same(checker._spritesActive[1], buttons[1].sprite);
+        Assert.Null(buttons[0].overrideSprite);
+        Assert.False(gps.isOnFerry);
+    }
+
+    [Fact]
+    public void BeingOnTheFerryRouteIsTold()
+    {
+        GPSLocation gps = startGps(LocationServiceStatus.Running);
+        Engine.Run(2);
+        Assert.False(gps.isOnFerry);
+
+        moveTo(47.603035f, -122.38521f);
+        Engine.Run(2);
+
+        Assert.True(gps.isOnFerry);
+    }
+
+    [Fact]
+    public void StartingGpsTimesOutAfter20SecondsAndRetriesAFailureAfter30()
+    {
+        GPSLocation waiting = startGps(LocationServiceStatus.Initializing);
+        Engine.Run(19.5f);
+        Assert.DoesNotContain("Log: Timed out", Engine.Logged);
+        Engine.Run(1);
+        Assert.Contains("Log: Timed out", Engine.Logged);
+        Assert.False(waiting.haveLocationData);
+        Input.location.Stop();
+        Engine.Run(40);
+        Assert.False(Input.location.isStarted);
+
+        GPSLocation failing = startGps(LocationServiceStatus.Failed);
+        Assert.True(Input.location.isStarted);
+        Input.location.Stop();
+        Input.location.status = LocationServiceStatus.Running;
+        Engine.Run(29.5f);
+        Assert.False(Input.location.isStarted);
+        Engine.Run(1);
+        Assert.True(Input.location.isStarted);
+        Assert.True(failing.haveLocationData);
+    }
+}
