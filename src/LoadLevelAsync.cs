@@ -107,6 +107,7 @@ public class LoadLevelAsync : MonoBehaviour {
     while(null != levelLoader && !levelLoader.allowSceneActivation) {
       yield return null;
     }
+    levelLoader = null; // The load is over, so OnApplicationQuit no longer defers the quit.
 
     if(quitAfterCurrentLoad)
       Application.Quit();
