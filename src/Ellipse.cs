@@ -45,6 +45,7 @@ public class Ellipse : MonoBehaviour {
 	public float Perimeter() {
 		float x = trans.localScale.x;
 		float y = trans.localScale.z;
-		return 2*Mathf.PI*Mathf.Sqrt((x*x+y*y)/2);
+		// The scale holds the axes' full lengths, so the semi-axes are half of them.
+		return Mathf.PI*Mathf.Sqrt((x*x+y*y)/2);
 	}
 }
