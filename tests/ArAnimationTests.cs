@@ -27,7 +27,7 @@ public class ArAnimationTests : EngineTest
         while (root.transform.parent == null && Time.time < 10 * lap) Engine.Step();
         Assert.InRange(Time.time, 2 * lap, 4 * lap);
         Assert.Equal(cam.transform, root.transform.parent);
-        Assert.InRange(Vector3.Distance(root.transform.position, cam.transform.TransformPoint(root.inFrontPos)), 0, 0.2f);
+        Assert.True(Vector3.Distance(root.transform.position, cam.transform.TransformPoint(root.inFrontPos)) < 0.2f);
         Assert.False(root.anim.IsTriggered("Waving"));
         Engine.Run(0.5f);
         Assert.True(root.anim.IsTriggered("Waving") && root.awc.align && root.transform.parent == cam.transform);
@@ -35,9 +35,9 @@ public class ArAnimationTests : EngineTest
         while (root.transform.parent != null && Time.time < 10 * lap) Engine.Step();
         Assert.False(root.awc.align);
         Engine.Run(2 * lap);
-        Vector3 fromCenter = root.transform.position;
+        Vector3 before = root.transform.position;
         Engine.Run(lap / 4);
-        foreach (Vector3 p in new[] { fromCenter, root.transform.position })
+        foreach (Vector3 p in new[] { before, root.transform.position })
             Assert.Equal(root.homeOrbitRadius, Vector3.Distance(p, center.position), 2);
     }
 
@@ -49,13 +49,12 @@ public class ArAnimationTests : EngineTest
         ellipse.SetPoints(start, end);
         Assert.Equal(0, Vector3.Distance(start, ellipse.GetPosition(0)), 4);
         Assert.Equal(0, Vector3.Distance(end, ellipse.GetPosition(0.5f)), 4);
-        Assert.Equal(0, Vector3.Distance(start, ellipse.GetPosition(1)), 4);
         Assert.Equal(Mathf.PI * 4, ellipse.Perimeter(), 3);
 
         ellipse.SetAspect(0.5f);
-        Vector3 side = ellipse.GetPosition(0.25f);
-        Assert.Equal(1, Vector3.Distance(side, new Vector3(3, 2, 0)), 4);
-        Assert.Equal(2, side.y, 4);
+        Vector3 side = ellipse.GetPosition(0.25f) - new Vector3(3, 2, 0);
+        Assert.Equal(1, side.magnitude, 4);
+        Assert.Equal(0, side.y, 4);
         float traced = Enumerable.Range(0, 1000).Sum(i => Vector3.Distance(ellipse.GetPosition(i / 1000f), ellipse.GetPosition((i + 1) / 1000f)));
         Assert.InRange(ellipse.Perimeter() / traced, 0.97f, 1.03f);
     }

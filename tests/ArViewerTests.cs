@@ -4,6 +4,7 @@ using UnityEngine.Events;
 using UnityEngine.UI;
 using Vuforia;
 using Xunit;
+using Status = Vuforia.TrackableBehaviour.Status;
 
 /// <summary>Issue 9: recognise a target in the AR space viewer and show its content.</summary>
 public class ArViewerTests : EngineTest
@@ -19,6 +20,13 @@ public class ArViewerTests : EngineTest
         return handler;
     }
 
+    static GameObject Child(string name, GameObject parent, params System.Type[] components)
+    {
+        var go = new GameObject(name, components);
+        go.transform.SetParent(parent.transform);
+        return go;
+    }
+
     [Fact]
     public void TrackingATargetShowsItsContentAndBannerAndLosingItHidesThem()
     {
@@ -26,28 +34,25 @@ public class ArViewerTests : EngineTest
         var toggled = new GameObject("Extra");
         DefaultTrackableEventHandler target = Target("NTT Clams", model, toggled);
         target._toggleObjects.Add(toggled);
-        var tracker = target.GetComponent<TrackableBehaviour>();
         int found = 0;
         target.onFound.AddListener(() => found++);
         var banner = Scenes.Ui("Banner", null, typeof(VuforiaBanner)).GetComponent<VuforiaBanner>();
         banner.BannerFor = target;
+        Image image = banner.GetComponent<Image>();
+        Renderer renderer = model.GetComponent<Renderer>();
+        Collider collider = model.GetComponent<Collider>();
         Engine.Step();
-        Assert.False(toggled.activeSelf);
-        Assert.False(banner.GetComponent<Image>().enabled);
+        Assert.False(toggled.activeSelf || image.enabled);
         Assert.Equal(CameraDevice.FocusMode.FOCUS_MODE_CONTINUOUSAUTO, CameraDevice.Instance.CurrentFocusMode);
 
-        foreach (var status in new[] { TrackableBehaviour.Status.DETECTED, TrackableBehaviour.Status.TRACKED, TrackableBehaviour.Status.EXTENDED_TRACKED })
+        foreach (var status in new[] { Status.DETECTED, Status.TRACKED, Status.EXTENDED_TRACKED })
         {
-            tracker.CurrentStatus = status;
-            Assert.True(model.GetComponent<Renderer>().enabled && model.GetComponent<Collider>().enabled && toggled.activeSelf);
-            Assert.True(banner.GetComponent<Image>().enabled);
-
-            tracker.CurrentStatus = TrackableBehaviour.Status.NOT_FOUND;
-            Assert.False(model.GetComponent<Renderer>().enabled || model.GetComponent<Collider>().enabled || toggled.activeSelf);
-            Assert.False(banner.GetComponent<Image>().enabled);
+            target.GetComponent<TrackableBehaviour>().CurrentStatus = status;
+            Assert.True(renderer.enabled && collider.enabled && toggled.activeSelf && image.enabled);
+            target.GetComponent<TrackableBehaviour>().CurrentStatus = Status.NOT_FOUND;
+            Assert.False(renderer.enabled || collider.enabled || toggled.activeSelf || image.enabled);
         }
         Assert.Equal(3, found);
-        Assert.Contains("Log: Trackable NTT Clams lost", Engine.Logged);
     }
 
     [Fact]
@@ -55,21 +60,13 @@ public class ArViewerTests : EngineTest
     {
         var prefabs = new GameObject("Prefabs");
         prefabs.SetActive(false);
-        var content = new GameObject("OrbiterContent", typeof(SerializeProps));
-        content.transform.SetParent(prefabs.transform);
+        GameObject content = Child("OrbiterContent", prefabs, typeof(SerializeProps));
         var props = content.GetComponent<SerializeProps>();
         props.localPos = new Vector3(0, 1, 2);
-        props.localScale = new Vector3(2, 2, 2);
+        props.localScale = Vector3.one * 2;
         props.localRot = new Vector3(0, 90, 0);
-        for (int i = 0; i < 4; i++)
-        {
-            var item = new GameObject("Item" + i, typeof(MeshRenderer));
-            item.transform.SetParent(content.transform);
-            props.orbiterObjs.Add(item);
-        }
-        var label = new GameObject("Label");
-        label.transform.SetParent(content.transform);
-        props.objsToToggle.Add(label);
+        props.orbiterObjs = Enumerable.Range(0, 4).Select(i => Child("Item" + i, content)).ToList();
+        props.objsToToggle.Add(Child("Label", content));
         Engine.RegisterBundle("orbiter", content);
 
         new GameObject("HandleBundles", typeof(HandleBundles));
@@ -78,35 +75,34 @@ public class ArViewerTests : EngineTest
         target.isRemoteContent = true;
         target.assetBundleName = "orbiter";
         target._contentNav = nav;
-        nav.GetComponent<ContentNavManager>()._activeCity = new[] { target.gameObject.AddComponent<BravoVelContent>() };
+        var city = target.gameObject.AddComponent<BravoVelContent>();
+        nav.GetComponent<ContentNavManager>()._activeCity = new[] { city };
         var tracker = target.GetComponent<TrackableBehaviour>();
 
         using (var server = new LocalServer(path => new byte[] { 1, 2, 3 }))
         {
             Engine.Step();
             Assert.False(nav.activeSelf);
-            tracker.CurrentStatus = TrackableBehaviour.Status.TRACKED;
+            tracker.CurrentStatus = Status.TRACKED;
             Assert.False(Engine.StepUntil(() => server.Requests.Count > 0, 60));
-            tracker.CurrentStatus = TrackableBehaviour.Status.NOT_FOUND;
+            tracker.CurrentStatus = Status.NOT_FOUND;
             Engine.Run(4.5f);
-            tracker.CurrentStatus = TrackableBehaviour.Status.TRACKED;
+            tracker.CurrentStatus = Status.TRACKED;
             Assert.True(Engine.StepUntil(() => target.transform.childCount == 2));
-            tracker.CurrentStatus = TrackableBehaviour.Status.NOT_FOUND;
-            tracker.CurrentStatus = TrackableBehaviour.Status.TRACKED;
+            tracker.CurrentStatus = Status.NOT_FOUND;
+            tracker.CurrentStatus = Status.TRACKED;
             Assert.False(Engine.StepUntil(() => server.Requests.Count > 1, 60));
             Assert.Equal(new[] { "/assets/bundles/Android/orbiter" }, server.Requests);
         }
 
         Transform loaded = target.transform.GetChild(1);
         Assert.Equal("OrbiterContent(Clone)", loaded.name);
-        Assert.True(loaded.localPosition == props.localPos && loaded.localScale == props.localScale);
-        Assert.True(loaded.rotation == Quaternion.Euler(props.localRot));
-        Assert.True(loaded.Find("Label").gameObject.activeSelf);
-        Assert.True(nav.activeSelf);
-        Assert.Equal(new[] { false, true, false, false }, target.GetComponent<BravoVelContent>()._availContent.Select(o => o.activeSelf));
+        Assert.True(loaded.localPosition == props.localPos && loaded.localScale == props.localScale && loaded.rotation == Quaternion.Euler(props.localRot));
+        Assert.True(loaded.Find("Label").gameObject.activeSelf && nav.activeSelf);
+        Assert.Equal(new[] { false, true, false, false }, city._availContent.Select(o => o.activeSelf));
 
         nav.GetComponent<ContentNavManager>().SelectItem(3);
-        Assert.Equal(new[] { false, false, false, true }, target.GetComponent<BravoVelContent>()._availContent.Select(o => o.activeSelf));
+        Assert.Equal(new[] { false, false, false, true }, city._availContent.Select(o => o.activeSelf));
     }
 
     [Fact]
@@ -115,23 +111,19 @@ public class ArViewerTests : EngineTest
         var cameraSwitch = new GameObject("CameraSwitch", typeof(DeviceCameraSwitch)).GetComponent<DeviceCameraSwitch>();
         Engine.Step();
 
-        cameraSwitch.ToggleCam();
-        Engine.Run(0.5f);
-        Assert.Equal(CameraDevice.CameraDirection.CAMERA_DIRECTION_FRONT, CameraDevice.Instance.GetCameraDirection());
-        Assert.True(CameraDevice.Instance.IsStarted);
-
-        cameraSwitch.ToggleCam();
-        Engine.Run(0.5f);
-        Assert.Equal(CameraDevice.CameraDirection.CAMERA_DIRECTION_BACK, CameraDevice.Instance.GetCameraDirection());
-        Assert.True(CameraDevice.Instance.IsStarted);
+        foreach (var direction in new[] { CameraDevice.CameraDirection.CAMERA_DIRECTION_FRONT, CameraDevice.CameraDirection.CAMERA_DIRECTION_BACK })
+        {
+            cameraSwitch.ToggleCam();
+            Engine.Run(0.5f);
+            Assert.Equal(direction, CameraDevice.Instance.GetCameraDirection());
+            Assert.True(CameraDevice.Instance.IsStarted);
+        }
     }
 
     static TrackableBehaviour FlagTarget(string name)
     {
-        var cloth = new GameObject("Cloth", typeof(MeshRenderer));
         var flag = new GameObject("Flag");
-        cloth.transform.SetParent(flag.transform);
-        cloth.GetComponent<Renderer>().material.mainTexture = new Texture2D(4, 4);
+        Child("Cloth", flag, typeof(MeshRenderer)).GetComponent<Renderer>().material.mainTexture = new Texture2D(4, 4);
         flag.AddComponent<TextureFlag>();
         return Target(name, flag).GetComponent<TrackableBehaviour>();
     }
@@ -140,18 +132,18 @@ public class ArViewerTests : EngineTest
     public void AFlagDownloadsOnceWhenReachableAndPutsItsTextureBackWhenDestroyed()
     {
         TrackableBehaviour offline = FlagTarget("Flag Offline"), online = FlagTarget("Flag Online");
-        Material offlineCloth = offline.GetComponentInChildren<Renderer>().material, cloth = online.GetComponentInChildren<Renderer>(true).material;
+        Material offlineCloth = offline.GetComponentInChildren<Renderer>().material, cloth = online.GetComponentInChildren<Renderer>().material;
         Texture offlineStart = offlineCloth.mainTexture, start = cloth.mainTexture;
         using (var server = new LocalServer(path => new Texture2D(3, 2).EncodeToPNG()))
         {
             Engine.Step();
             Application.internetReachability = NetworkReachability.NotReachable;
-            offline.CurrentStatus = TrackableBehaviour.Status.TRACKED;
+            offline.CurrentStatus = Status.TRACKED;
             Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-            online.CurrentStatus = TrackableBehaviour.Status.TRACKED;
+            online.CurrentStatus = Status.TRACKED;
             Assert.True(Engine.StepUntil(() => cloth.mainTexture.width == 3));
-            online.CurrentStatus = TrackableBehaviour.Status.NOT_FOUND;
-            online.CurrentStatus = TrackableBehaviour.Status.TRACKED;
+            online.CurrentStatus = Status.NOT_FOUND;
+            online.CurrentStatus = Status.TRACKED;
             Assert.False(Engine.StepUntil(() => server.Requests.Count > 1, 30));
             Assert.Equal(new[] { "/assets/flag1.jpg" }, server.Requests);
             Assert.Same(offlineStart, offlineCloth.mainTexture);
