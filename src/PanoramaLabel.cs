@@ -8,10 +8,6 @@ using UnityEngine.UI;
 public class PanoramaLabel : MonoBehaviour {
 
 	public Text Label;
-	/// <summary>
-	/// Stretched over the label's anchors, so it follows them without code.
-	/// </summary>
-	public RectTransform Line;
 
 	public void Initialize (PanoramaLabelModel model) {
 		Label.text = model.DisplayName;

@@ -15,14 +15,12 @@ namespace UnityEngine
 {
     public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
     public enum TextureWrapMode { Repeat, Clamp }
-    public enum FilterMode { Point, Bilinear, Trilinear }
 
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
         public TextureWrapMode wrapMode { get; set; }
-        public FilterMode filterMode { get; set; }
     }
 
     public class RenderTexture : Texture
@@ -100,8 +98,6 @@ namespace UnityEngine
 
         public Color[] GetPixels() { return pixels.Select(p => (Color)p).ToArray(); }
         public void SetPixels(Color[] colors) { for (int i = 0; i < pixels.Length && i < colors.Length; i++) pixels[i] = colors[i]; }
-        public Color GetPixel(int x, int y) { return pixels[y * width + x]; }
-        public void SetPixel(int x, int y, Color color) { pixels[y * width + x] = color; }
 
         /// <summary>Reads the rendered frame, which here is blank: the renderer is not rebuilt.</summary>
         public void ReadPixels(Rect source, int destX, int destY)
@@ -111,7 +107,6 @@ namespace UnityEngine
                     if (x + destX < width && y + destY < height) pixels[(y + destY) * width + x + destX] = new Color32(0, 0, 0, 255);
         }
         public void Apply() { }
-        public void Apply(bool updateMipmaps) { }
     }
 
     public class Sprite : Object
@@ -198,8 +193,6 @@ namespace UnityEngine
         }
 
         public static bool HasKey(string key) { return store.ContainsKey(key); }
-        public static void DeleteKey(string key) { store.Remove(key); }
-        public static void DeleteAll() { store.Clear(); }
         public static void SetString(string key, string value) { store[key] = "s" + value; }
         public static void SetInt(string key, int value) { store[key] = "i" + value.ToString(System.Globalization.CultureInfo.InvariantCulture); }
         public static void SetFloat(string key, float value) { store[key] = "f" + value.ToString("R", System.Globalization.CultureInfo.InvariantCulture); }
@@ -299,7 +292,6 @@ namespace UnityEngine
 
         public string[] GetAllAssetNames() { return assets.Select(a => a.name).ToArray(); }
         public Object LoadAsset(string name) { return assets.FirstOrDefault(a => a.name == name); }
-        public Object mainAsset { get { return assets.FirstOrDefault(); } }
         public void Unload(bool unloadAllLoadedObjects) { }
     }
 }

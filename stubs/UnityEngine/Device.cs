@@ -73,11 +73,9 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public TouchPhase phase { get; set; }
-        public int tapCount { get; set; }
     }
 
     public enum LocationServiceStatus { Stopped, Initializing, Running, Failed }
@@ -87,8 +85,6 @@ namespace UnityEngine
         public float latitude { get; set; }
         public float longitude { get; set; }
         public float altitude { get; set; }
-        public float horizontalAccuracy { get; set; }
-        public double timestamp { get; set; }
     }
 
     /// <summary>The phone's location service: the host sets whether the user allows it, its status and its last fix.</summary>
@@ -119,8 +115,6 @@ namespace UnityEngine
         public static int touchCount { get { return touches.Length; } }
         public static Touch GetTouch(int index) { return touches[index]; }
         public static Vector3 mousePosition { get; set; }
-        public static bool[] mouseButtons { get; } = new bool[3];
-        public static bool GetMouseButton(int button) { return mouseButtons[button]; }
         public static float GetAxis(string axisName) { float v; return axes.TryGetValue(axisName, out v) ? v : 0f; }
         public static void SetAxis(string axisName, float value) { axes[axisName] = value; }
         public static DeviceOrientation deviceOrientation { get; set; }
@@ -131,7 +125,6 @@ namespace UnityEngine
         {
             touches = new Touch[0];
             mousePosition = Vector3.zero;
-            Array.Clear(mouseButtons, 0, 3);
             axes.Clear();
             deviceOrientation = DeviceOrientation.Portrait;
             compass = new Compass();
@@ -154,7 +147,6 @@ namespace UnityEngine
     public struct WebCamDevice
     {
         public string name { get; set; }
-        public bool isFrontFacing { get; set; }
     }
 
     public class WebCamTexture : Texture

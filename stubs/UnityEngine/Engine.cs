@@ -205,13 +205,6 @@ namespace UnityEngine
             co.waiters.Clear();
         }
 
-        internal static void stopCoroutines(MonoBehaviour owner, string methodName)
-        {
-            foreach (Coroutine co in coroutines)
-                if (co.owner == owner && (methodName == null || co.routine.GetType().Name.Contains("<" + methodName + ">")))
-                    co.finished = true;
-        }
-
         // ---- Invoke ----
 
         class Invocation { public MonoBehaviour owner; public string method; public float at, rate; }
@@ -220,8 +213,6 @@ namespace UnityEngine
         {
             invocations.Add(new Invocation { owner = owner, method = method, at = Time.time + delay, rate = rate });
         }
-        internal static void cancelInvoke(MonoBehaviour owner, string method) { invocations.RemoveAll(i => i.owner == (object)owner && (method == null || i.method == method)); }
-        internal static bool isInvoking(MonoBehaviour owner, string method) { return invocations.Any(i => i.owner == (object)owner && i.method == method); }
 
         static void runInvocations()
         {
@@ -367,9 +358,6 @@ namespace UnityEngine
         public static float time { get; internal set; }
         public static float deltaTime { get; internal set; }
         public static int frameCount { get; internal set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float timeScale { get; set; } = 1f;
-        public static float realtimeSinceStartup { get { return time; } }
     }
 
     public static class Debug

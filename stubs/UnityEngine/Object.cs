@@ -9,7 +9,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum HideFlags { None = 0, HideAndDontSave = 61 }
     public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 
     public class Object
@@ -22,8 +21,6 @@ namespace UnityEngine
         public Object() { }
 
         public virtual string name { get { return objectName; } set { objectName = value; } }
-        public HideFlags hideFlags { get; set; }
-        public int GetInstanceID() { return id; }
 
         static bool isNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
         public static bool operator ==(Object a, Object b) { bool an = isNull(a), bn = isNull(b); return an || bn ? an && bn : ReferenceEquals(a, b); }
@@ -255,13 +252,6 @@ namespace UnityEngine
             return Engine.gameObjects.FirstOrDefault(go => go.name == name && go.activeInHierarchy);
         }
 
-        public void SendMessage(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            bool received = false;
-            foreach (Component c in components.ToArray()) if (c is MonoBehaviour) received |= Engine.send(c, methodName) != Engine.NoMethod;
-            if (!received && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
         public void SendMessageUpwards(string methodName, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
             bool received = false;
@@ -314,15 +304,9 @@ namespace UnityEngine
             object result = Engine.send(this, methodName);
             return result is IEnumerator ? StartCoroutine((IEnumerator)result) : null;
         }
-        public void StopCoroutine(string methodName) { Engine.stopCoroutines(this, methodName); }
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.finished = true; }
-        public void StopAllCoroutines() { Engine.stopCoroutines(this, null); }
 
         public void Invoke(string methodName, float time) { Engine.invoke(this, methodName, time, -1f); }
         public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.invoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { Engine.cancelInvoke(this, null); }
-        public void CancelInvoke(string methodName) { Engine.cancelInvoke(this, methodName); }
-        public bool IsInvoking(string methodName) { return Engine.isInvoking(this, methodName); }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -333,12 +317,10 @@ namespace UnityEngine
         public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
     }
     public class ExecuteInEditMode : Attribute { }
-    public class DisallowMultipleComponent : Attribute { }
     public class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
     public class SerializeField : Attribute { }
     public class HideInInspector : Attribute { }
     public class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
     public class TooltipAttribute : Attribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
     public class RangeAttribute : Attribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
-    public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
 }

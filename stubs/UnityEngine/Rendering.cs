@@ -13,7 +13,6 @@ namespace UnityEngine
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float fieldOfView { get; set; } = 60f;
-        public float aspect { get { return (float)Screen.width / Screen.height; } }
 
         /// <summary>The orthographic mapping of screen pixels to world units through this camera.</summary>
         public Vector3 ScreenToWorldPoint(Vector3 screen)
@@ -35,15 +34,11 @@ namespace UnityEngine
         public Material(Shader shader) { this.shader = shader; }
         public Material(Material source) { shader = source.shader; values = new Dictionary<string, object>(source.values); }
         public Shader shader { get; set; }
-        public Color color { get; set; } = Color.white;
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         public void SetTexture(string name, Texture value) { values[name] = value; }
         public Texture GetTexture(string name) { object v; return values.TryGetValue(name, out v) ? v as Texture : null; }
         public void SetFloat(string name, float value) { values[name] = value; }
-        public float GetFloat(string name) { object v; return values.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
         public void SetVector(string name, Vector4 value) { values[name] = value; }
-        public Vector4 GetVector(string name) { object v; return values.TryGetValue(name, out v) && v is Vector4 ? (Vector4)v : default(Vector4); }
-        public void SetMatrix(string name, object value) { values[name] = value; }
     }
 
     public class Renderer : Component
@@ -51,7 +46,6 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         Material own;
         public Material material { get { return own ?? (own = new Material(Shader.Find("Standard"))); } set { own = value; } }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
     }
 
     public class MeshRenderer : Renderer { }
@@ -83,10 +77,7 @@ namespace UnityEngine
         public bool GetBool(string name) { object v; return parameters.TryGetValue(name, out v) && v is bool && (bool)v; }
         public void SetInteger(string name, int value) { parameters[name] = value; }
         public int GetInteger(string name) { object v; return parameters.TryGetValue(name, out v) && v is int ? (int)v : 0; }
-        public void SetFloat(string name, float value) { parameters[name] = value; }
-        public float GetFloat(string name) { object v; return parameters.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
         public void SetTrigger(string name) { parameters[name] = true; }
-        public void ResetTrigger(string name) { parameters.Remove(name); }
         /// <summary>Whether a trigger was set and not reset.</summary>
         public bool IsTriggered(string name) { return GetBool(name); }
     }
@@ -153,10 +144,8 @@ namespace UnityEngine
 
     public static class Graphics
     {
-        /// <summary>The last blit's material, source and destination; nothing is drawn.</summary>
-        public static Material LastBlitMaterial { get; private set; }
-        public static void Blit(Texture source, RenderTexture dest) { Blit(source, dest, null); }
-        public static void Blit(Texture source, RenderTexture dest, Material mat) { LastBlitMaterial = mat; }
+        /// <summary>Nothing is drawn: the renderer is not rebuilt.</summary>
+        public static void Blit(Texture source, RenderTexture dest, Material mat) { }
     }
 
     public class Font : Object { }

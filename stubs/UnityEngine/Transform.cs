@@ -5,8 +5,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum Space { World, Self }
-
     public class Transform : Component, IEnumerable
     {
         internal Transform parentTransform;
@@ -40,9 +38,6 @@ namespace UnityEngine
         static float div(float a, float b) { return b == 0 ? 0 : a / b; }
 
         public void SetAsLastSibling() { if (parentTransform != null) { parentTransform.children.Remove(this); parentTransform.children.Add(this); } }
-        public void SetAsFirstSibling() { SetSiblingIndex(0); }
-        public void SetSiblingIndex(int index) { if (parentTransform != null) { parentTransform.children.Remove(this); parentTransform.children.Insert(index, this); } }
-        public int GetSiblingIndex() { return parentTransform == null ? 0 : parentTransform.children.IndexOf(this); }
 
         /// <summary>A child by name, or by a path of names separated by '/'.</summary>
         public Transform Find(string name)
@@ -87,17 +82,8 @@ namespace UnityEngine
             Vector3 v = Quaternion.Inverse(localRotation) * (inParent - localPosition);
             return new Vector3(div(v.x, localScale.x), div(v.y, localScale.y), div(v.z, localScale.z));
         }
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-        public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
-        public void Rotate(Vector3 eulers) { Rotate(eulers, Space.Self); }
-        public void Rotate(Vector3 eulers, Space relativeTo)
-        {
-            if (relativeTo == Space.Self) localRotation = localRotation * Quaternion.Euler(eulers);
-            else rotation = Quaternion.Euler(eulers) * rotation;
-        }
-        public void Translate(Vector3 translation) { position = position + TransformDirection(translation); }
-        public void LookAt(Transform target) { rotation = Quaternion.LookRotation(target.position - position); }
+        public void Rotate(Vector3 eulers) { localRotation = localRotation * Quaternion.Euler(eulers); }
     }
 
     public class RectTransform : Transform

@@ -6,19 +6,13 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
 
-    public class Canvas : Behaviour
-    {
-        public RenderMode renderMode { get; set; }
-        public int sortingOrder { get; set; }
-    }
+
+    public class Canvas : Behaviour { }
 
     public class CanvasGroup : Component
     {
         public float alpha { get; set; } = 1f;
-        public bool interactable { get; set; } = true;
-        public bool blocksRaycasts { get; set; } = true;
     }
 
     public struct UIVertex
@@ -39,7 +33,6 @@ namespace UnityEngine.Events
     {
         readonly List<UnityAction> listeners = new List<UnityAction>();
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void Invoke() { foreach (UnityAction call in listeners.ToArray()) call(); }
     }
 }
@@ -58,7 +51,6 @@ namespace UnityEngine.EventSystems
 
     public class EventSystem : UIBehaviour
     {
-        public static EventSystem current { get { return FindObjectOfType<EventSystem>(); } }
         public int pixelDragThreshold { get; set; } = 5;
         /// <summary>Whether the pointer is over a UI object: the host sets it.</summary>
         public bool pointerOverGameObject { get; set; }
@@ -73,9 +65,7 @@ namespace UnityEngine.EventSystems
     public class PointerEventData : BaseEventData
     {
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
-        public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
-        public Vector2 pressPosition { get; set; }
     }
 }
 
@@ -89,7 +79,6 @@ namespace UnityEngine.UI
 
         Color graphicColor = Color.white;
         public Color color { get { return graphicColor; } set { graphicColor = value; SetVerticesDirty(); } }
-        public Material material { get; set; }
         public RectTransform rectTransform { get { return transform as RectTransform; } }
         /// <summary>The vertices of the last rebuild.</summary>
         public VertexHelper mesh { get; private set; }
@@ -97,7 +86,6 @@ namespace UnityEngine.UI
         protected override void Awake() { SetVerticesDirty(); }
 
         public void SetVerticesDirty() { if (!dirty.Contains(this)) dirty.Add(this); }
-        public void SetAllDirty() { SetVerticesDirty(); }
 
         public void Rebuild()
         {
@@ -129,12 +117,9 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite { get; set; }
         public Sprite overrideSprite { get; set; }
         public bool preserveAspect { get; set; }
-        public Type type { get; set; }
-        public float fillAmount { get; set; } = 1f;
     }
 
     public class RawImage : MaskableGraphic
@@ -149,34 +134,19 @@ namespace UnityEngine.UI
         public string text { get { return value; } set { this.value = value; SetVerticesDirty(); } }
         public Font font { get; set; }
         public FontStyle fontStyle { get; set; }
-        public int fontSize { get; set; } = 14;
     }
 
-    public class Selectable : UIBehaviour
-    {
-        public bool interactable { get; set; } = true;
-    }
+    public class Selectable : UIBehaviour { }
 
-    public class Slider : Selectable
-    {
-        public float minValue { get; set; }
-        public float maxValue { get; set; } = 1f;
-        float current;
-        public float value { get { return current; } set { current = Mathf.Clamp(value, minValue, maxValue); } }
-    }
+    public class Slider : Selectable { }
 
     public class ScrollRect : UIBehaviour
     {
-        public RectTransform content { get; set; }
-        public bool horizontal { get; set; } = true;
-        public bool vertical { get; set; } = true;
         public float verticalNormalizedPosition { get; set; }
-        public float horizontalNormalizedPosition { get; set; }
     }
 
     public class CanvasScaler : UIBehaviour
     {
-        public Vector2 referenceResolution { get; set; } = new Vector2(800, 600);
         public float matchWidthOrHeight { get; set; }
     }
 
@@ -185,19 +155,15 @@ namespace UnityEngine.UI
         public float minWidth { get; set; } = -1;
         public float minHeight { get; set; } = -1;
         public float preferredWidth { get; set; } = -1;
-        public float preferredHeight { get; set; } = -1;
-        public float flexibleWidth { get; set; } = -1;
-        public float flexibleHeight { get; set; } = -1;
     }
 
     public abstract class LayoutGroup : UIBehaviour { }
-    public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup { public float spacing { get; set; } }
+    public abstract class HorizontalOrVerticalLayoutGroup : LayoutGroup { }
     public class HorizontalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
     public class VerticalLayoutGroup : HorizontalOrVerticalLayoutGroup { }
     public class GridLayoutGroup : LayoutGroup
     {
         public Vector2 cellSize { get; set; } = new Vector2(100, 100);
-        public Vector2 spacing { get; set; }
     }
 
     public class VertexHelper

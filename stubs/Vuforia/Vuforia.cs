@@ -20,7 +20,6 @@ namespace Vuforia
 
         public string TrackableName { get; set; } = "";
         public void RegisterTrackableEventHandler(ITrackableEventHandler handler) { handlers.Add(handler); }
-        public bool UnregisterTrackableEventHandler(ITrackableEventHandler handler) { return handlers.Remove(handler); }
 
         /// <summary>What the camera sees of the target: setting it tells every handler.</summary>
         public Status CurrentStatus
