@@ -15,6 +15,9 @@ public class PageContainer : MonoBehaviour {
 	PageTransitionEnum transitionFrom;
 
 	void Awake () {
+		// The menu scene is loaded again for every menu page: the menu kept from the first load
+		// stays the only one.
+		if (Globals.Instance.Menu != null) { Destroy(gameObject); return; }
 		DontDestroyOnLoad(gameObject);
 		Globals.Instance.Menu = this;
 	}
@@ -42,7 +45,7 @@ public class PageContainer : MonoBehaviour {
 
 	void OnLevelWasLoaded (int level) {
 		PageBase page = FindObjectOfType<PageBase>();
-		if (page != null) {
+		if (page != null && Globals.Instance.Menu == this) {
 			page.SetImages(Globals.Instance.CurrentPage.PageName);
 			page.UsePageTransition(transitionFrom);
 		}

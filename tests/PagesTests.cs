@@ -24,6 +24,16 @@ public class PagesTests : EngineTest
         Assert.Null(UnityEngine.Object.FindObjectOfType<PageCompass>());
         // The page found in the loaded scene was given its name: the slideshow shows RenteTo's slides.
         Assert.Equal("RenteTo", UnityEngine.Object.FindObjectOfType<PageSlideshow>().SlideshowNavigation.CurrentSlide.Title.text);
+
+        // Every menu page loads the menu scene again; the app keeps its one menu.
+        menu.SwitchToPage(PageModel.MenuEnum.TicketsInformation);
+        Engine.Step();
+        menu.SwitchToPage(PageModel.MenuEnum.AtTheNeedle, PageTransitionEnum.ParentPage);
+        Engine.Step();
+        Assert.Same(menu, UnityEngine.Object.FindObjectsOfType<PageContainer>().Single());
+        Assert.Same(menu, Globals.Instance.Menu);
+        Assert.Equal("AT THE NEEDLE", menu.Title.text);
+        Assert.Equal(1, UnityEngine.Object.FindObjectOfType<PagePhone>().anim.GetInteger("TransitionFrom"));
     }
 
     [Fact]
