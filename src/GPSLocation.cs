@@ -101,6 +101,12 @@ public class GPSLocation : MonoBehaviour {
 		CollectedItems.Add("0");
 		CollectedItems.Add("0");
 		CollectedItems.Add("0");
+
+		// Spots collected in an earlier session stay collected: start from the stored flags.
+		string[] storedItems = PlayerPrefs.GetString("_collect").Split(',');
+		for(int i=0,j=Mathf.Min(storedItems.Length, CollectedItems.Count);i<j;i++){
+			if(storedItems[i] == "1") CollectedItems[i] = "1";
+		}
 	}
 	
 	private void Start () {

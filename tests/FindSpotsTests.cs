@@ -28,13 +28,21 @@ public class FindSpotsTests : EngineTest
         Input.location.lastData = new LocationInfo { latitude = latitude, longitude = longitude };
     }
 
-    [Fact]
-    public void WalkingOntoAnArPointCollectsStoresAndShowsIt()
+    /// <summary>The Find Spots page: its four buttons under the Canvas and the CollectionChecker.</summary>
+    static Image[] findSpotsPage(out CollectionChecker checker)
     {
         Transform canvas = Scenes.Ui("Canvas", null).transform;
         Image[] buttons = new[] { "Aquarium", "Needle", "Pike", "Totem" }.Select(n => Scenes.Ui(n, canvas, typeof(Image)).GetComponent<Image>()).ToArray();
-        var checker = new GameObject("Checker", typeof(CollectionChecker)).GetComponent<CollectionChecker>();
+        checker = new GameObject("Checker", typeof(CollectionChecker)).GetComponent<CollectionChecker>();
         checker._spritesActive = buttons.Select(b => Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), Vector2.zero)).ToList();
+        return buttons;
+    }
+
+    [Fact]
+    public void WalkingOntoAnArPointCollectsStoresAndShowsIt()
+    {
+        CollectionChecker checker;
+        Image[] buttons = findSpotsPage(out checker);
         GPSLocation gps = startGps(LocationServiceStatus.Running);
         Engine.Run(2);
         Assert.Equal("0,0,0,0", PlayerPrefs.GetString("_collect"));
@@ -48,6 +56,25 @@ public class FindSpotsTests : EngineTest
         Assert.Same(checker._spritesActive[1], buttons[1].sprite);
         Assert.Null(buttons[0].overrideSprite);
         Assert.False(gps.isOnFerry);
+    }
+
+    [Fact]
+    public void SpotsCollectedInAnEarlierSessionStayCollected()
+    {
+        PlayerPrefs.SetString("_collect", "0,1,0,0");
+        startGps(LocationServiceStatus.Running);
+        Engine.Run(2);
+        Assert.Equal("0,1,0,0", PlayerPrefs.GetString("_collect"));
+
+        CollectionChecker checker;
+        Image[] buttons = findSpotsPage(out checker);
+        Engine.Step();
+        Assert.Same(checker._spritesActive[1], buttons[1].overrideSprite);
+
+        // Just north of Pike, out of the Aquarium's range.
+        moveTo(47.6115f, -122.3415f);
+        Engine.Run(2);
+        Assert.Equal("0,1,1,0", PlayerPrefs.GetString("_collect"));
     }
 
     [Fact]
