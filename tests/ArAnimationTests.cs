@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -77,6 +78,26 @@ public class ArAnimationTests : EngineTest
         flare.transform.rotation = Quaternion.identity;
         Engine.Step();
         Assert.Equal(0f, flare.GetComponent<LensFlare>().brightness);
+    }
+
+    [Fact]
+    public void TheCameraEffectsSetTheirDistortionWhenTheCameraRenders()
+    {
+        var camera = new GameObject("ARCamera", typeof(Camera));
+        var twirl = camera.AddComponent<TwirlEffect>();
+        twirl.angle = 30;
+        twirl.radius = new Vector2(0.25f, 0.35f);
+        var vortex = camera.AddComponent<VortexEffect>();
+        vortex.angle = -20;
+        vortex.center = new Vector2(0.4f, 0.6f);
+        Engine.Step();
+
+        System.Func<ImageEffectBase, Material> material = effect =>
+            (Material)typeof(ImageEffectBase).GetProperty("material", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(effect);
+        Assert.Equal(new Vector4(0.5f, 0.5f, 0.25f, 0.35f), material(twirl).GetVector("_CenterRadius"));
+        Assert.Equal(30 * Mathf.Deg2Rad, material(twirl).GetFloat("_Angle"));
+        Assert.Equal(new Vector4(0.4f, 0.6f, 0.4f, 0.4f), material(vortex).GetVector("_CenterRadius"));
+        Assert.Equal(-20 * Mathf.Deg2Rad, material(vortex).GetFloat("_Angle"));
     }
 
     [Fact]

@@ -77,6 +77,14 @@ namespace UnityEngine
             }
             foreach (MonoBehaviour mb in behaviours())
                 if (mb.started && mb.isActiveAndEnabled && !mb.destroyed) sendSafely(mb, "LateUpdate");
+            // Each enabled camera renders its frame (blank here) and hands it to its object's effects.
+            foreach (Camera camera in Object.FindObjectsOfType<Camera>().Where(c => c.enabled))
+            {
+                var source = new RenderTexture(Screen.width, Screen.height, 24);
+                var destination = new RenderTexture(Screen.width, Screen.height, 24);
+                foreach (MonoBehaviour mb in camera.GetComponents<MonoBehaviour>())
+                    if (mb.started && mb.isActiveAndEnabled) sendSafely(mb, "OnRenderImage", source, destination);
+            }
             foreach (Coroutine co in coroutines.ToArray())
                 if (!co.finished && co.atEndOfFrame) { co.atEndOfFrame = false; advance(co); }
             if (EndOfFrame != null) EndOfFrame();

@@ -39,6 +39,8 @@ namespace UnityEngine
         public Texture GetTexture(string name) { object v; return values.TryGetValue(name, out v) ? v as Texture : null; }
         public void SetFloat(string name, float value) { values[name] = value; }
         public void SetVector(string name, Vector4 value) { values[name] = value; }
+        public float GetFloat(string name) { object v; return values.TryGetValue(name, out v) && v is float ? (float)v : 0f; }
+        public Vector4 GetVector(string name) { object v; return values.TryGetValue(name, out v) && v is Vector4 ? (Vector4)v : new Vector4(0, 0, 0, 0); }
     }
 
     public class Renderer : Component
