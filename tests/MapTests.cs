@@ -38,6 +38,10 @@ public class MapTests : EngineTest
         template.ThumbText = Scenes.Label("ThumbText", template.ThumbParent.transform);
         template.ThumbImage = Scenes.Ui("ThumbImage", template.ThumbParent.transform, typeof(Image)).GetComponent<Image>();
         template.Popup = Scenes.Ui("Popup", template.transform);
+        template.LineToMap = Scenes.Ui("Line", template.transform, typeof(UiWorldLine)).GetComponent<UiWorldLine>();
+        template.LineToMap.LineInCanvas = (RectTransform)template.ThumbText.transform;
+        var camera = new GameObject("Camera", typeof(Camera), typeof(PinchZoom)).GetComponent<Camera>();
+        camera.orthographic = true;
 
         var markers = Globals.Instance.NearNeedle.AllTargets.Select(target =>
         {
@@ -45,6 +49,8 @@ public class MapTests : EngineTest
             marker.transform.SetParent(map.transform, false);
             marker.BindTo(target);
             ((RectTransform)marker.transform).anchoredPosition = map.ToImageCoords(target.Latitude, target.Longitude);
+            marker.LocationOnMap = new GameObject(target.DisplayName + " Pin").transform;
+            marker.LocationOnMap.position = (Vector3)(map.ToImageCoords(target.Latitude, target.Longitude) / 50);
             return marker;
         }).ToList();
         Engine.Step();
@@ -62,6 +68,16 @@ public class MapTests : EngineTest
         Vector2 at = ((RectTransform)mohai.transform).anchoredPosition;
         Assert.Equal(118.05, at.x, 0.5);
         Assert.Equal(96.9, at.y, 0.5);
+
+        // Each marker's line runs from its own pin to its own label.
+        Engine.Step();
+        foreach (MapMarker marker in new[] { renteTo, mohai })
+        {
+            LineRenderer line = marker.LineToMap.GetComponent<LineRenderer>();
+            Vector3 labelEnd = camera.ScreenToWorldPoint(marker.ThumbText.transform.position);
+            Assert.Equal(marker.LocationOnMap.position + Vector3.back, line.GetPosition(0));
+            Assert.Equal(new Vector3(labelEnd.x, labelEnd.y, -1), line.GetPosition(1));
+        }
     }
 
     [Fact]

@@ -41,7 +41,8 @@ namespace UnityEngine
         }
         /// <summary>
         /// A GameObject (or a component's GameObject) is copied with its children and components;
-        /// fields that point into the copied hierarchy, in lists and arrays too, point at the copies.
+        /// fields that point into the copied hierarchy, in lists, arrays and dictionaries too, point at
+        /// the copies, and each copy has its own lists, arrays and dictionaries.
         /// </summary>
         public static Object Instantiate(Object original)
         {
@@ -119,6 +120,13 @@ namespace UnityEngine
                 IList list = (IList)Activator.CreateInstance(type);
                 foreach (object e in (IList)value) list.Add(e is Object ? remap(e, map) : e);
                 return list;
+            }
+            IDictionary dictionary = value as IDictionary;
+            if (dictionary != null)
+            {
+                IDictionary copy = (IDictionary)Activator.CreateInstance(type);
+                foreach (DictionaryEntry e in dictionary) copy[e.Key is Object ? remap(e.Key, map) : e.Key] = e.Value is Object ? remap(e.Value, map) : e.Value;
+                return copy;
             }
             return value;
         }
