@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Shows a static map as this object's Image sprite, taken from an online request or one of three
@@ -122,9 +123,9 @@ public class GoogleMap : MonoBehaviour
         if (!autoLocateCenter)
         {
             if (centerLocation.address != "")
-                qs += "center=" + WWW.UnEscapeURL(centerLocation.address);
+                qs += "center=" + WWW.EscapeURL(centerLocation.address);
             else
-                qs += "center=" + WWW.UnEscapeURL(string.Format("{0},{1}", centerLocation.latitude, centerLocation.longitude));
+                qs += "center=" + WWW.UnEscapeURL(string.Format(CultureInfo.InvariantCulture, "{0},{1}", centerLocation.latitude, centerLocation.longitude));
 
             qs += "&zoom=" + zoom.ToString();
         }
@@ -151,9 +152,9 @@ public class GoogleMap : MonoBehaviour
             {
                 // A non-empty address is sent in place of the coordinates.
                 if (!string.IsNullOrEmpty(loc.address))
-                    qs += "|" + WWW.UnEscapeURL(loc.address);
+                    qs += "|" + WWW.EscapeURL(loc.address);
                 else
-                    qs += "|" + WWW.UnEscapeURL(string.Format("{0},{1}", loc.latitude, loc.longitude));
+                    qs += "|" + WWW.UnEscapeURL(string.Format(CultureInfo.InvariantCulture, "{0},{1}", loc.latitude, loc.longitude));
             }
         }
 
@@ -173,9 +174,9 @@ public class GoogleMap : MonoBehaviour
             foreach (GoogleMapLocation loc in i.locations)
             {
                 if (!string.IsNullOrEmpty(loc.address))
-                    qs += "|" + WWW.UnEscapeURL(loc.address);
+                    qs += "|" + WWW.EscapeURL(loc.address);
                 else
-                    qs += "|" + WWW.UnEscapeURL(string.Format("{0},{1}", loc.latitude, loc.longitude));
+                    qs += "|" + WWW.UnEscapeURL(string.Format(CultureInfo.InvariantCulture, "{0},{1}", loc.latitude, loc.longitude));
             }
         }
 

@@ -112,7 +112,7 @@ public class GoogleMapGrid : MonoBehaviour
     {
         var lat = lats[position.Row];
         var longitude = longs[position.Column];
-        var req = new WWW(string.Format(url, lat, longitude));
+        var req = new WWW(string.Format(System.Globalization.CultureInfo.InvariantCulture, url, lat, longitude));
         yield return req;
 
         // On error the callback never runs, so the cell stays transparent.

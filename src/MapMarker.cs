@@ -27,7 +27,7 @@ public class MapMarker : MonoBehaviour {
     void Start() {
         // The line's world end is set before any offset is applied to it.
         if (LocationOnMap != null) LineToMap.LineInWorld = LocationOnMap;
-        if (LabelOffset != Vector2.zero) LineToMap.UpdateOffset(LabelOffset);
+        if (LabelOffset != Vector2.zero && LineToMap) LineToMap.UpdateOffset(LabelOffset);
     }
 
     void Update() {

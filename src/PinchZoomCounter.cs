@@ -45,5 +45,11 @@ public class PinchZoomCounter : MonoBehaviour {
         rectTrans.anchoredPosition = originalAnchorPosition * scale;
     }
 
+    void OnDestroy()
+    {
+        if (zooming != null)
+            zooming.ZoomLevelChanged -= zooming_ZoomLevelChanged;
+    }
+
 
 }

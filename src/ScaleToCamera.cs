@@ -30,7 +30,7 @@ public class ScaleToCamera : MonoBehaviour
     void Awake()
     {        
         // The subscription comes before the orthographic check, so the handler still runs on a
-        // non-orthographic camera. There, rectTransform is never set.
+        // non-orthographic camera. There, rectTransform is never set and the handler does nothing.
         if (zoomingCamera != null)
             zoomingCamera.ZoomLevelChanged += zoomingCamera_ZoomLevelChanged;
 
@@ -61,7 +61,14 @@ public class ScaleToCamera : MonoBehaviour
     /// <param name="e"></param>
     void zoomingCamera_ZoomLevelChanged(object sender, System.EventArgs e)
     {
-        scaleSprite();
+        if (rectTransform != null)
+            scaleSprite();
+    }
+
+    void OnDestroy()
+    {
+        if (zoomingCamera != null)
+            zoomingCamera.ZoomLevelChanged -= zoomingCamera_ZoomLevelChanged;
     }
 
 

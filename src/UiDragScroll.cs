@@ -12,7 +12,7 @@ public class UiDragScroll : MonoBehaviour {
   float inertia;
 
 	void Start () {
-    if(LinkedPanels == null) {
+    if(LinkedPanels == null || LinkedPanels.Count == 0) {
       LinkedPanels = new List<UiPano> { GetComponent<UiPano>()};
     }
     touch = new TouchGesture(gestureSetting);

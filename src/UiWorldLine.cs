@@ -19,7 +19,7 @@ public class UiWorldLine : MonoBehaviour {
       if(_LineInWorld == value) { return; }
       _LineInWorld = value;
       // reset position trackers
-      startWorldPos = lineInWorld;
+      if(_LineInWorld) { startWorldPos = lineInWorld; }
     }
   }
 
@@ -38,12 +38,6 @@ public class UiWorldLine : MonoBehaviour {
   void Start() {
     uiLine = GetComponent<LineRenderer>();
     PinchZoom zooming = FindObjectOfType<PinchZoom>();
-    // Without a PinchZoom none of the setup below runs, and line width does not follow zoom.
-    if(zooming == null) { return; }
-    zoomingCamera = zooming.GetComponent<Camera>();
-    startOrthographicSize = zoomingCamera.orthographicSize;
-    zooming.ZoomLevelChanged += zooming_ZoomLevelChanged;
-    updateLinePosition();
     if(LineInWorld) {
       startWorldPos = lineInWorld;
     }
@@ -51,6 +45,16 @@ public class UiWorldLine : MonoBehaviour {
     if(startCanvasPos == Vector3.zero) {
       startCanvasPos = LineInCanvas.position;
     }
+    // Without a PinchZoom the setup below does not run, and line width does not follow zoom.
+    if(zooming == null) { return; }
+    zoomingCamera = zooming.GetComponent<Camera>();
+    startOrthographicSize = zoomingCamera.orthographicSize;
+    zooming.ZoomLevelChanged += zooming_ZoomLevelChanged;
+    updateLinePosition();
+  }
+
+  void OnDestroy() {
+    if(zoomingCamera) { zoomingCamera.GetComponent<PinchZoom>().ZoomLevelChanged -= zooming_ZoomLevelChanged; }
   }
 
   void Update() {
@@ -83,6 +87,7 @@ public class UiWorldLine : MonoBehaviour {
   }
 
   void updateLabelPosition() {
+    if(LineInWorld == null) { return; }
     Vector3 worldDiff = lineInWorld - startWorldPos;
     LineInCanvas.position = startCanvasPos + worldDiff;
   }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -59,6 +60,14 @@ public abstract class EngineTest : IDisposable
         Engine.Step();
         Input.touches = new Touch[0];
         Engine.Step();
+    }
+
+    /// <summary>Runs the action on a device whose locale writes decimals with a comma.</summary>
+    protected static void InCommaLocale(Action action)
+    {
+        CultureInfo was = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try { action(); } finally { CultureInfo.CurrentCulture = was; }
     }
 
     protected static void SetStatic(Type type, string field, object value)

@@ -53,6 +53,10 @@ public class MapTests : EngineTest
             marker.LocationOnMap.position = (Vector3)(map.ToImageCoords(target.Latitude, target.Longitude) / 50);
             return marker;
         }).ToList();
+        MapMarker lineless = UnityEngine.Object.Instantiate(template);
+        lineless.transform.SetParent(map.transform, false);
+        lineless.LineToMap = null;
+        lineless.LabelOffset = new Vector2(10, 0);
         Engine.Step();
 
         Assert.DoesNotContain(Engine.Logged, line => line.StartsWith("Error"));
@@ -94,7 +98,7 @@ public class MapTests : EngineTest
                 return g;
             };
             GoogleMapGrid first = grid();
-            Assert.True(Engine.StepUntil(() => File.Exists(Path.Combine(DataPath, "Maps", "map00.png"))));
+            InCommaLocale(() => Assert.True(Engine.StepUntil(() => File.Exists(Path.Combine(DataPath, "Maps", "map00.png")))));
             Assert.Equal(1024, first.GetComponentInChildren<RawImage>().texture.width);
             Assert.Contains("center=47.75,-122.25&zoom=16", server.Requests.Single());
 
@@ -119,14 +123,16 @@ public class MapTests : EngineTest
             map.markers = new[] { new GoogleMapMarker { size = GoogleMapMarker.GoogleMapMarkerSize.Mid, color = GoogleMapColor.red, label = "R",
                 locations = new[] { new GoogleMapLocation { latitude = 47.6205f, longitude = -122.34929f } } } };
             map.paths = new[] { new GoogleMapPath { weight = 3, color = GoogleMapColor.blue, fill = true, fillColor = GoogleMapColor.yellow,
-                locations = new[] { new GoogleMapLocation { address = "Space Needle" }, new GoogleMapLocation { latitude = 47.62f, longitude = -122.35f } } } };
+                locations = new[] { new GoogleMapLocation { address = "5th Ave N & Broad St" }, new GoogleMapLocation { latitude = 47.62f, longitude = -122.35f } } } };
             bool completed = false;
             map.RefreshCompleted += (s, e) => completed = true;
 
-            Assert.True(Engine.StepUntil(() => completed));
-            Assert.Equal("/maps/api/staticmap?&size=512x512&scale=2&maptype=roadmap&sensor=false"
-                + "&markers=size:mid|color:red|label:R|47.6205,-122.34929"
-                + "&path=weight:3|color:blue|fillcolor:yellow|Space Needle|47.62,-122.35", Uri.UnescapeDataString(server.Requests.Single()));
+            InCommaLocale(() => Assert.True(Engine.StepUntil(() => completed)));
+            string request = server.Requests.Single();
+            Assert.StartsWith("/maps/api/staticmap?&size=512x512&scale=2&maptype=roadmap&sensor=false&markers=", request);
+            var query = System.Web.HttpUtility.ParseQueryString(request.Substring(request.IndexOf('?')));
+            Assert.Equal("size:mid|color:red|label:R|47.6205,-122.34929", query["markers"]);
+            Assert.Equal("weight:3|color:blue|fillcolor:yellow|5th Ave N & Broad St|47.62,-122.35", query["path"]);
             Assert.Equal(1024, map.GetComponent<Image>().sprite.texture.width);
         }
     }
@@ -140,6 +146,12 @@ public class MapTests : EngineTest
         zoom.orthoMinZoom = 1;
         zoom.orthoMaxZoom = 10;
         zoom.Pannable = Scenes.Ui("Map", null, typeof(ScrollRect)).GetComponent<ScrollRect>();
+        var removedLine = Scenes.Ui("Line", null, typeof(UiWorldLine)).GetComponent<UiWorldLine>();
+        removedLine.LineWidths = Vector2.one;
+        removedLine.LineInCanvas = (RectTransform)removedLine.transform;
+        LineRenderer removedRenderer = removedLine.GetComponent<LineRenderer>();
+        Engine.Step();
+        UnityEngine.Object.Destroy(removedLine.gameObject);
         Func<float, float> pinch = spread =>
         {
             Input.touches = new[] { new Touch { phase = TouchPhase.Moved, position = new Vector2(300 - spread, 500), deltaPosition = new Vector2(-spread, 0) },
@@ -156,5 +168,33 @@ public class MapTests : EngineTest
         Input.touches = new Touch[0];
         Engine.Step();
         Assert.True(zoom.Pannable.enabled);
+        Assert.Equal(0, removedRenderer.startWidth);
+
+        // A backdrop sized to a perspective camera is left as it is.
+        camera.orthographic = false;
+        GameObject backdrop = Scenes.Ui("Backdrop", null);
+        backdrop.SetActive(false);
+        backdrop.AddComponent<ScaleToCamera>().zoomingCamera = zoom;
+        backdrop.SetActive(true);
+        pinch(3);
+        Assert.DoesNotContain(Engine.Logged, line => line.StartsWith("Error"));
+    }
+
+    [Fact]
+    public void AWorldLineWithoutAZoomMovesItsLabelWithItsTargetFromWhereTheLabelStood()
+    {
+        new GameObject("Camera", typeof(Camera));
+        var label = (RectTransform)Scenes.Ui("Label", null).transform;
+        label.position = new Vector3(300, 200, 0);
+        var line = Scenes.Ui("Line", null, typeof(UiWorldLine)).GetComponent<UiWorldLine>();
+        line.LineInCanvas = label;
+        Engine.Step();
+
+        line.LineInWorld = new GameObject("Pin").transform;
+        line.LineInWorld.position = new Vector3(5, 0, 0);
+        Engine.Step();
+
+        Assert.Equal(new Vector3(305, 200, 0), label.position);
+        Assert.DoesNotContain(Engine.Logged, l => l.StartsWith("Error"));
     }
 }

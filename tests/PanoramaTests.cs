@@ -102,11 +102,16 @@ public class PanoramaTests : EngineTest
         var drag = Scenes.Ui("Drag", null, typeof(UiDragScroll)).GetComponent<UiDragScroll>();
         drag.LinkedPanels = new List<UiPano> { Scenes.Ui("Pano0", drag.transform, typeof(UiPano)).GetComponent<UiPano>(),
                                                Scenes.Ui("Pano1", drag.transform, typeof(UiPano)).GetComponent<UiPano>() };
+        // With no panels linked, a drag scrolls its own.
+        GameObject own = Scenes.Ui("Own", null, typeof(UiPano));
+        own.SetActive(false);
+        own.AddComponent<UiDragScroll>().LinkedPanels = new List<UiPano>();
+        own.SetActive(true);
 
         Touch(new Vector2(900, 500), new Vector2(-100, 0));
         Engine.Run(10);
 
-        Assert.All(drag.LinkedPanels, pano => Assert.Equal(-0.341, pano.GetComponent<RawImage>().uvRect.x, 3));
+        Assert.All(drag.LinkedPanels.Append(own.GetComponent<UiPano>()), pano => Assert.Equal(-0.341, pano.GetComponent<RawImage>().uvRect.x, 3));
         Assert.All(drag.LinkedPanels, pano => Assert.Equal(1, pano.GetComponent<RawImage>().uvRect.width));
     }
 }
