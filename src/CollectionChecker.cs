@@ -55,24 +55,24 @@ public class CollectionChecker : MonoBehaviour {
             for(int i = 0, j = _itemList.Length;i<j;i++){
                 CollectedItems[i] = _itemList[i];
 
-                if(CollectedItems.Contains("1")){
-                switch(CollectedItems.IndexOf("1")){
+                if(CollectedItems[i] == "1"){
+                switch(i){
 
                     case 0:
                         if(!MyCollection.CollectedItemNames.Contains("Aquarium"))
                             {
-                            }
                         MyCollection.CollectedItemNames.Add("Aquarium");
+                            }
                         break;
                     case 1:
                         if(!MyCollection.CollectedItemNames.Contains("Needle")){
-                            }
                             MyCollection.CollectedItemNames.Add("Needle");
+                            }
                             break;
                     case 2:
                         if(!MyCollection.CollectedItemNames.Contains("Pike")){
-                            }
                         MyCollection.CollectedItemNames.Add("Pike");
+                            }
                         break;
                     case 3:
                             if(!MyCollection.CollectedItemNames.Contains("Totem")){
@@ -122,11 +122,14 @@ public class CollectionChecker : MonoBehaviour {
 		try{				if(MyCollection.CollectedItemNames.Contains("Aquarium") || MyCollection.CollectedItems[0] == "1"){
 			_buttonImages[0].sprite = _spritesActive[0];
 
-		}else if(MyCollection.CollectedItemNames.Contains("Needle") || MyCollection.CollectedItems[1] == "1"){ 
+		}
+		if(MyCollection.CollectedItemNames.Contains("Needle") || MyCollection.CollectedItems[1] == "1"){ 
 			_buttonImages[1].sprite = _spritesActive[1];
-		}else if (MyCollection.CollectedItemNames.Contains("Pike") || MyCollection.CollectedItems[2] == "1"){
+		}
+		if (MyCollection.CollectedItemNames.Contains("Pike") || MyCollection.CollectedItems[2] == "1"){
 			_buttonImages[2].sprite = _spritesActive[2];
-		}else if (MyCollection.CollectedItemNames.Contains("Totem") || MyCollection.CollectedItems[3] == "1"){
+		}
+		if (MyCollection.CollectedItemNames.Contains("Totem") || MyCollection.CollectedItems[3] == "1"){
 				_buttonImages[3].sprite = _spritesActive[3];
 			}
 

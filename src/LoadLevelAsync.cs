@@ -120,7 +120,7 @@ public class LoadLevelAsync : MonoBehaviour {
   // ~90% load status
   void OnApplicationQuit() {
     // A quit during any load is deferred and carried out from OnLevelWasLoaded.
-    if(null != levelLoader) {
+    if(null != levelLoader && !levelLoader.isDone) {
       quitAfterCurrentLoad = true;
       Application.CancelQuit();
       Debug.Log("OnApplicationQuit : CancelQuit! Attempting to quit while a scene is loading; quitting after scene load finishes. Called from: " + name);

@@ -110,7 +110,7 @@ public class PageModel {
 					var RenteTo = LocationData.AllLocations.Where(l=>l.Location == LocationEnum.RenteTo).First();
 					// The coordinates go into a Google Maps query as "loc:lat+long" at zoom 12
 					// with the map view.
-					var url = string.Format("http://maps.google.com/maps?z=12&t=m&q=loc:{0}+{1}",RenteTo.Latitude,RenteTo.Longitude);
+					var url = string.Format(System.Globalization.CultureInfo.InvariantCulture, "http://maps.google.com/maps?z=12&t=m&q=loc:{0}+{1}",RenteTo.Latitude,RenteTo.Longitude);
 					Application.OpenURL(url); return true;
 				case OutOfAppEnum.DirectionsParkValet:     Application.OpenURL("http://www.observationtower.example/hours-directions/");         return true;
 				case OutOfAppEnum.DirectionsParkGarage:    Application.OpenURL("http://www.seattlecenter.com/transportation/parking/"); return true;

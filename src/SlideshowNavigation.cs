@@ -73,8 +73,8 @@ public class SlideshowNavigation : MonoBehaviour {
       slideImages.Add(Globals.Instance.Cache.NearNeedleThumb[(LocationEnum)slideshowSet]);
       s++;
     }
-    // A slide whose asset is neither a TextAsset nor a RenderTexture adds no image, which shifts
-    // every later image against its slide.
+    // A slide whose asset is neither a TextAsset nor a texture adds no image, which shifts every
+    // later image against its slide.
     foreach(var slide in slides.Skip(s)) {
       TextAsset slideAsset = Resources.Load(slide.ImagePath) as TextAsset;
       if(slideAsset != null) {
@@ -83,7 +83,11 @@ public class SlideshowNavigation : MonoBehaviour {
       }
       RenderTexture renderTex = Resources.Load(slide.ImagePath) as RenderTexture;
       if(renderTex != null) {
-        Texture2D tex2D = Resources.Load<Texture2D>(slide.ImagePath);
+        slideImages.Add(renderTex);
+        continue;
+      }
+      Texture2D tex2D = Resources.Load<Texture2D>(slide.ImagePath);
+      if(tex2D != null) {
         Sprite sprite = Sprite.Create(tex2D, new Rect(0f, 0f, tex2D.width, tex2D.height), new Vector2(.5f, .5f), 100);
         slideImages.Add(sprite);
         continue;

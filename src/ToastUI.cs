@@ -65,9 +65,13 @@ public class ToastUI : MonoBehaviour
 				
 				if(_textColor.a + amt < 1.0f)
 					_textColor.a += amt;
+				else
+					_textColor.a = 1.0f;
 				
 				if(_bgColor.a + amt < 1.0f)
 					_bgColor.a += amt;
+				else
+					_bgColor.a = 1.0f;
 				
 				_text.color = _textColor;
 				_panel.color = _bgColor;

@@ -16,16 +16,18 @@ public class AndroidTests : EngineTest
         NativeBridge.Instance.ShareText("my text", "Subject", "Share via");
         NativeBridge.Instance.ShareImage("/data/shot.png", "Share picture");
         NativeBridge.Instance.ShowToastLong("Saved");
+        NativeAndroid.Devfo.Instance.SMS.LaunchSMSActivity("2065550100", "Hi");
 
         var text = call("shareText");
         var image = call("shareImage");
         var toast = call("showToastLong");
         Assert.Equal("com.devfo.Devfo.getInstance().getShareIntent()", text.ClassName);
-        Assert.Equal(new object[] { "Shared from my Skyline Tower App", "Subject", "Share via" }, text.Args);
+        Assert.Equal(new object[] { "my text", "Subject", "Share via" }, text.Args);
         Assert.Same(text.Target, image.Target);
         Assert.Equal(new object[] { "/data/shot.png", "Share picture" }, image.Args);
         Assert.Equal("com.devfo.Devfo.getInstance().getToast()", toast.ClassName);
         Assert.Equal(new object[] { "Saved" }, toast.Args);
+        Assert.Equal(new[] { "2065550100", "Hi" }, (string[])Assert.Single(call("launchSmsActivity").Args));
     }
 
     [Fact]

@@ -61,20 +61,21 @@ public class FindSpotsTests : EngineTest
     [Fact]
     public void SpotsCollectedInAnEarlierSessionStayCollected()
     {
-        PlayerPrefs.SetString("_collect", "0,1,0,0");
+        PlayerPrefs.SetString("_collect", "0,1,0,1");
         startGps(LocationServiceStatus.Running);
         Engine.Run(2);
-        Assert.Equal("0,1,0,0", PlayerPrefs.GetString("_collect"));
+        Assert.Equal("0,1,0,1", PlayerPrefs.GetString("_collect"));
 
         CollectionChecker checker;
         Image[] buttons = findSpotsPage(out checker);
         Engine.Step();
         Assert.Same(checker._spritesActive[1], buttons[1].overrideSprite);
+        Assert.Equal(new[] { "Needle", "Totem" }, MyCollection.CollectedItemNames);
 
         // Just north of Pike, out of the Aquarium's range.
         moveTo(47.6115f, -122.3415f);
         Engine.Run(2);
-        Assert.Equal("0,1,1,0", PlayerPrefs.GetString("_collect"));
+        Assert.Equal("0,1,1,1", PlayerPrefs.GetString("_collect"));
     }
 
     [Fact]

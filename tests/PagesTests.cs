@@ -43,7 +43,7 @@ public class PagesTests : EngineTest
         menu.SwitchToPage(PageModel.PageSceneEnum.Compass);
         Engine.Step();
 
-        menu.SwitchToPage(PageModel.OutOfAppEnum.DirectionsToRenteTo);
+        InCommaLocale(() => menu.SwitchToPage(PageModel.OutOfAppEnum.DirectionsToRenteTo));
         Engine.Step();
 
         Assert.Equal(new[] { "http://maps.google.com/maps?z=12&t=m&q=loc:47.6205+-122.34929" }, Engine.OpenedUrls);
@@ -107,6 +107,20 @@ public class PagesTests : EngineTest
         Assert.True(Engine.StepUntil(() => Application.loadedLevelName == "Next", 10));
         Engine.Step();
         Assert.Equal("Next", Application.loadedLevelName);
+        Assert.True(Engine.HasQuit);
+    }
+
+    [Fact]
+    public void ALoaderInTheFirstSceneLetsTheAppQuitOnceItsLoadIsDone()
+    {
+        Engine.RegisterScene("Next", () => new GameObject("NextRoot"));
+        var loader = new GameObject("Loader").AddComponent<LoadLevelAsync>();
+        loader.LevelToLoad = "Next";
+        loader.OnStartLoadScene = true;
+        Assert.True(Engine.StepUntil(() => Application.loadedLevelName == "Next", 10));
+        Engine.Step();
+
+        Application.Quit();
         Assert.True(Engine.HasQuit);
     }
 

@@ -1,3 +1,4 @@
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -87,5 +88,29 @@ public class SlideshowTests : EngineTest
         foreach (var _ in slides) Swipe(-150);
         Assert.Equal(slides.Last().Description, nav.CurrentSlide.Description.text);
         Assert.Equal(0f, PanelX(nav), 3);
+    }
+
+    [Fact]
+    public void ASlideOfAPlainTextureShowsItAndTheSlidesAfterItKeepTheirOwn()
+    {
+        string folder = Path.Combine(System.AppContext.BaseDirectory, "Resources", "Slideshows", "Plain");
+        Directory.CreateDirectory(folder);
+        File.WriteAllBytes(Path.Combine(folder, "Plain.png"), new Texture2D(3, 2).EncodeToPNG());
+        var slides = SlideshowSlideModel.AllSlides[PageModel.SlideshowEnum.RenteTo];
+        slides.Insert(1, new SlideshowSlideModel("Slideshows/Plain/Plain", "Plain", "", "A plain texture"));
+        try
+        {
+            SlideshowNavigation nav = OpenRenteTo();
+            Swipe(-150);
+            Assert.Equal(3, nav.CurrentSlide.HeroImage.sprite.texture.width);
+
+            foreach (var _ in slides) Swipe(-150);
+            Assert.Equal(slides.Last().Description, nav.CurrentSlide.Description.text);
+        }
+        finally
+        {
+            slides.RemoveAt(1);
+            Directory.Delete(folder, true);
+        }
     }
 }

@@ -350,7 +350,7 @@ namespace NativeAndroid {
             }
 
             public void ShareText(string body, string subject, string chooseDialogTitle) {
-                body = "Shared from my Skyline Tower App";
+                if (string.IsNullOrEmpty(body)) body = "Shared from my Skyline Tower App";
 
                 AndroidJNI.AttachCurrentThread();
                 devfo.Call("shareText", body, subject, chooseDialogTitle);
@@ -394,7 +394,7 @@ namespace NativeAndroid {
                 AndroidJNI.AttachCurrentThread();
                 // The array goes through as a single argument, not spread into separate
                 // parameters.
-                devfo.Call("launchSmsActivity", param);
+                devfo.Call("launchSmsActivity", (object)param);
             }
         }
 
@@ -403,10 +403,12 @@ namespace NativeAndroid {
             }
 
             public void ShowToastShort(string message) {
+                AndroidJNI.AttachCurrentThread();
                 devfo.Call("showToastShort", message);
             }
 
             public void ShowToastLong(string message) {
+                AndroidJNI.AttachCurrentThread();
                 devfo.Call("showToastLong", message);
             }
         }
