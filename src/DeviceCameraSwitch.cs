@@ -16,6 +16,7 @@ public class DeviceCameraSwitch : MonoBehaviour
     public void ToggleCam()
     {
         toggleCount++;
+        hasChanged = !hasChanged;
         StartCoroutine(ToggleCamAsync());
     }
 

@@ -28,10 +28,11 @@ public class Ellipse : MonoBehaviour {
 		trans.position = (start+end)*0.5f;
 		
 		Vector3 scale = trans.localScale;
-		// Both axes equal the distance, so the shape is a circle: the default points, 3 apart,
-		// give diameter 3, since GetPosition uses radius 0.5.
+		// The major axis is the distance and the minor axis that times the aspect, so with aspect 1
+		// the shape is a circle: the default points, 3 apart, give diameter 3, since GetPosition
+		// uses radius 0.5.
 		scale.x = dir.magnitude;
-		scale.z = dir.magnitude;
+		scale.z = dir.magnitude*aspect;
 		trans.localScale = scale;
 	}
 	

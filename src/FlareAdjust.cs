@@ -33,10 +33,10 @@ public class FlareAdjust : MonoBehaviour {
 		if(dist>maxDistance) {
 			bright = minBrightness;
 		} else if (dist<minDistance) {
-			bright = minBrightness;
+			bright = maxBrightness;
 		} else {
 			// Linear falloff. With defaults, dist 5.25 gives 0.5, scaled to 0.75 brightness;
-			// outside the range it stays at minBrightness.
+			// nearer than the range it stays at maxBrightness, beyond it at minBrightness.
 			bright = (1.0f - (dist-minDistance)/(maxDistance-minDistance));
 			bright = bright*(maxBrightness-minBrightness)+minBrightness;	
 		}

@@ -9,7 +9,7 @@ public class VisibilityAction : MonoBehaviour {
 	    gameObject.SendMessageUpwards("ToggleBanner",SendMessageOptions.DontRequireReceiver); ;
 	}
 	
-	void OnBecameInvisibile() {
+	void OnBecameInvisible() {
 	    gameObject.SendMessageUpwards("ToggleBanner",SendMessageOptions.DontRequireReceiver); ;
 	}
 }

@@ -73,7 +73,7 @@ public class ArAnimationTests : EngineTest
             Engine.Step();
             return flare.GetComponent<LensFlare>().brightness;
         }).ToArray();
-        Assert.Equal(new[] { 0.5f, 1f, 0.75f, 0.5f, 0.5f }, brightness.Select(b => (float)System.Math.Round(b, 4)));
+        Assert.Equal(new[] { 1f, 1f, 0.75f, 0.5f, 0.5f }, brightness.Select(b => (float)System.Math.Round(b, 4)));
 
         flare.transform.rotation = Quaternion.identity;
         Engine.Step();

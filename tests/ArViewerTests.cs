@@ -78,6 +78,7 @@ public class ArViewerTests : EngineTest
         var city = target.gameObject.AddComponent<BravoVelContent>();
         nav.GetComponent<ContentNavManager>()._activeCity = new[] { city };
         var tracker = target.GetComponent<TrackableBehaviour>();
+        target.transform.rotation = Quaternion.Euler(0, 0, 30);
 
         using (var server = new LocalServer(path => new byte[] { 1, 2, 3 }))
         {
@@ -97,12 +98,34 @@ public class ArViewerTests : EngineTest
 
         Transform loaded = target.transform.GetChild(1);
         Assert.Equal("OrbiterContent(Clone)", loaded.name);
-        Assert.True(loaded.localPosition == props.localPos && loaded.localScale == props.localScale && loaded.rotation == Quaternion.Euler(props.localRot));
+        Assert.True(loaded.localPosition == props.localPos && loaded.localScale == props.localScale && loaded.localRotation == Quaternion.Euler(props.localRot));
         Assert.True(loaded.Find("Label").gameObject.activeSelf && nav.activeSelf);
         Assert.Equal(new[] { false, true, false, false }, city._availContent.Select(o => o.activeSelf));
 
         nav.GetComponent<ContentNavManager>().SelectItem(3);
         Assert.Equal(new[] { false, false, false, true }, city._availContent.Select(o => o.activeSelf));
+    }
+
+    [Fact]
+    public void AFailedBundleDownloadIsTriedAgain()
+    {
+        var prefabs = new GameObject("Prefabs");
+        prefabs.SetActive(false);
+        Engine.RegisterBundle("model", Child("Model", prefabs, typeof(SerializeProps)));
+        new GameObject("HandleBundles", typeof(HandleBundles));
+        DefaultTrackableEventHandler target = Target("NTT Model", new GameObject("Status", typeof(TextMesh)));
+        target.isRemoteContent = true;
+        target.assetBundleName = "model";
+        int asked = 0;
+
+        using (var server = new LocalServer(path => asked++ == 0 ? null : new byte[] { 1 }))
+        {
+            Engine.Run(5.5f);
+            target.GetComponent<TrackableBehaviour>().CurrentStatus = Status.TRACKED;
+            Assert.True(Engine.StepUntil(() => target.transform.childCount == 2));
+            Assert.Equal(2, server.Requests.Count);
+        }
+        Assert.Equal("", target.GetComponentInChildren<TextMesh>().text);
     }
 
     [Fact]

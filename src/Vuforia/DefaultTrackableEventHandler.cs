@@ -112,11 +112,11 @@ public class DefaultTrackableEventHandler : MonoBehaviour,
 				
 				_serial = assetContent.GetComponent<SerializeProps>();
 				
+				if(_serial != null){
 				assetContent.transform.localScale = _serial.localScale;
 				assetContent.transform.localPosition = _serial.localPos;
-				assetContent.transform.eulerAngles = _serial.localRot;
+				assetContent.transform.localEulerAngles = _serial.localRot;
 				
-				if(_serial != null){
 					for(int i =0,j=_serial.objsToToggle.Count;i<j;i++){
 
 						_toggleObjects.Add(_serial.objsToToggle[i]);
@@ -152,19 +152,19 @@ public class DefaultTrackableEventHandler : MonoBehaviour,
 				// Unload(false) releases the bundle data but keeps the instantiated objects.
 				_bundle.Unload(false);
 
-			}else{
-				print(www.error);
-				try{
-					StartCoroutine("GetRemoteContent");
-				}catch{
-				}
-				
 			}
 
 			if(_text != null){
 				_text.text = string.Empty;
 			}
 
+		}else{
+			print(www.error);
+			try{
+				StartCoroutine("GetRemoteContent");
+			}catch{
+			}
+			
 		}
 		
 		
@@ -240,7 +240,7 @@ public class DefaultTrackableEventHandler : MonoBehaviour,
 
             if (transform.name.Contains("Flag"))
             {
-                transform.GetComponentInChildren<TextureFlag>();
+                flag = transform.GetComponentInChildren<TextureFlag>();
             }
             if (flag != null)
             {
