@@ -79,10 +79,10 @@ public class NearNeedleModel
     {
         // FindIndex returns -1 when the location is missing, and the indexer then throws; every
         // location moved must be in the near-needle list.
-        var renteToTracker  = list.FindIndex(i => i.Location == location);
-        MapData renteTo     = list[renteToTracker];
-        list.RemoveAt(renteToTracker);
-        list.Add(renteTo);
+        var index           = list.FindIndex(i => i.Location == location);
+        MapData target      = list[index];
+        list.RemoveAt(index);
+        list.Add(target);
     }
     #endregion methods
 }

@@ -180,16 +180,16 @@ public class PanoramaPanels : MonoBehaviour
         for (int i = 0; i < panels.Count; i++) { 
             // The copy is made from the already built panel, so it takes on its name, rect and
             // parent layout. The image is then removed so that only a label container is left.
-            RectTransform image = Instantiate(panels[i]);       //just grabbing the rect transform for use in duplication
+            RectTransform overlay = Instantiate(panels[i]);       //just grabbing the rect transform for use in duplication
 
             // Only the name is changed here; the instance keeps its "(Clone)" origin in the rest
             // of the name.
-            image.name = image.name.Replace("(Clone)", "Labels");
+            overlay.name = overlay.name.Replace("(Clone)", "Labels");
 
             //remove the image portion of it. The overlay remains
-            Destroy(image.GetComponent<Image>());
+            Destroy(overlay.GetComponent<Image>());
 
-            image.SetParent(this.transform);
+            overlay.SetParent(this.transform);
 
             //grabs all the labels that exist for the specified panel.
             var panelModels = PanoramaLabelModel.AllLabels.Where ( l => l.PanelIndex == i);
@@ -202,13 +202,13 @@ public class PanoramaPanels : MonoBehaviour
                 labelObj.name = l.DisplayName;
 
 
-                labelObj.transform.SetParent(image);
+                labelObj.transform.SetParent(overlay);
 
                 //set label up to points within it
                 labelObj.GetComponent<PanoramaLabel>().Initialize(l);
             }
 
-            panelLabels.Add (image);
+            panelLabels.Add (overlay);
         }
     }
 
