@@ -12,11 +12,6 @@ public class CollectionChecker : MonoBehaviour {
 	public List<Sprite> _spritesInactive = new  List<Sprite>();
 
 	void Awake(){
-		float _screenWidthUsable = Screen.width * 0.5f;
-
-		float waterMarkScale = _screenWidthUsable * 0.6f;
-
-
 		Transform _cTransform = GameObject.Find("Canvas").transform;
 
 		_buttonImages.Add(_cTransform.FindChild("Aquarium").GetComponent<Image>());

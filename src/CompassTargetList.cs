@@ -12,7 +12,7 @@ public class CompassTargetList : MonoBehaviour {
     /// </summary>
     void Start() {
         foreach (LatitudeLongitudeAltitude target in Globals.Instance.Compass.AllTargets) {
-            GameObject go = (GameObject)Instantiate(TargetButton);
+            GameObject go = Instantiate(TargetButton);
             RectTransform rt = go.transform as RectTransform;
             // SetParent keeps world scale by default, so under a scaled canvas the local scale
             // drifts; it is reset to one afterwards.

@@ -242,10 +242,9 @@ public class PanoramaPanels : MonoBehaviour
             panels [i].localScale = panelLabels [i].localScale = new Vector3 (1f, 1f, 1f);        //reset the scale
 
             //Move pan to where it last was
-            var i1 = i;
             // A position saved by OnDestroy under the same per-index key overrides the computed x.
             // The y is left unchanged, so the panorama reopens where it was left.
-            PlayerPref.ActionIfExists( "KeyPanoramaPosition" + i, (key, xValue) => { panels[i1].anchoredPosition = panelLabels[i1].anchoredPosition = new Vector2(xValue, panels[i1].anchoredPosition.y); });
+            PlayerPref.ActionIfExists( "KeyPanoramaPosition" + i, (key, xValue) => { panels[i].anchoredPosition = panelLabels[i].anchoredPosition = new Vector2(xValue, panels[i].anchoredPosition.y); });
 		}
 
     }

@@ -81,7 +81,7 @@ public class ScaleToCamera : MonoBehaviour
         //calculate the height of the screen in Units by using the camera's size
         var orthoSize =  camera.orthographicSize * 2;
         //calculate the width of the screen in units
-        var orthoSizeWidth = orthoSize / (float)Screen.height * (float)Screen.width;
+        var orthoSizeWidth = orthoSize / Screen.height * Screen.width;
 
         rectTransform.sizeDelta = new Vector2(orthoSizeWidth, orthoSize);
 

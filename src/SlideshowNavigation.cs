@@ -168,10 +168,9 @@ public class SlideshowNavigation : MonoBehaviour {
   /// </summary>
   void setSlidesPositionX(float position, float overSeconds = 0) {
     if(overSeconds <= 0) {
-      var left = slidesUi[0];
       slidesUi[2].anchoredPosition = new Vector2(position, 0);
       slidesUi[1].anchoredPosition = new Vector2(position, 0);
-      left.anchoredPosition = new Vector2(position, 0);
+      slidesUi[0].anchoredPosition = new Vector2(position, 0);
       Minimap.SetMinimapPosition(slideIndex, slidesUi[1].anchoredPosition.x / ScreenMetrics.CanvasScaler.x);
     } else {
       LeanTween.move(slidesUi[0], new Vector2(position, 0), overSeconds);

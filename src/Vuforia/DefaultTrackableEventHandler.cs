@@ -106,7 +106,7 @@ public class DefaultTrackableEventHandler : MonoBehaviour,
 			
 				// Spawned 100 units below the origin, then parented and posed from the stored
 				// values.
-				assetContent = Instantiate(getMainAsset(_bundle), Vector3.up * -100,Quaternion.identity) as GameObject;
+				assetContent = Instantiate(getMainAsset(_bundle), Vector3.up * -100,Quaternion.identity);
 
 				assetContent.transform.parent = transform;
 				
