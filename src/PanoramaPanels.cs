@@ -244,7 +244,7 @@ public class PanoramaPanels : MonoBehaviour
             //Move pan to where it last was
             // A position saved by OnDestroy under the same per-index key overrides the computed x.
             // The y is left unchanged, so the panorama reopens where it was left.
-            PlayerPref.ActionIfExists( "KeyPanoramaPosition" + i, (key, xValue) => { panels[i].anchoredPosition = panelLabels[i].anchoredPosition = new Vector2(xValue, panels[i].anchoredPosition.y); });
+            PlayerPref.ActionIfExists( PlayerPref.KeyPanoramaPosition + i, (key, xValue) => { panels[i].anchoredPosition = panelLabels[i].anchoredPosition = new Vector2(xValue, panels[i].anchoredPosition.y); });
 		}
 
     }
@@ -346,7 +346,7 @@ public class PanoramaPanels : MonoBehaviour
 		for (int i = 0; i < panels.Count; i++) {
 			// The keys are written to Unity PlayerPrefs per panel index, and positionPanels reads
 			// them back on the next Start.
-			PlayerPrefs.SetFloat ("KeyPanoramaPosition" + i, panels [i].anchoredPosition.x);
+			PlayerPrefs.SetFloat (PlayerPref.KeyPanoramaPosition + i, panels [i].anchoredPosition.x);
 		}
 	}
 
