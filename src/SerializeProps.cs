@@ -10,7 +10,7 @@ public class SerializeProps : MonoBehaviour {
 	public Vector3 localPos;
 	public Vector3 localScale;
 	/// <summary>
-	/// Holds world euler angles, which the tracking handler applies as eulerAngles.
+	/// Holds world euler angles, which the tracking handler applies as localEulerAngles.
 	/// </summary>
 	public Vector3 localRot;
 

@@ -220,7 +220,10 @@ public class DefaultTrackableEventHandler : MonoBehaviour,
 
 	}
 
-    /// <summary>    /// Implementation of the ITrackableEventHandler function called when the    /// tracking state changes.    /// </summary>    
+    /// <summary>
+    /// Implementation of the ITrackableEventHandler function called when the
+    /// tracking state changes.
+    /// </summary>
     public void OnTrackableStateChanged(
                                     TrackableBehaviour.Status previousStatus,
                                     TrackableBehaviour.Status newStatus)
