@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 13: share, toast and dial through Android.</summary>
+/// <summary>Share, toast and dial through Android.</summary>
 public class AndroidTests : EngineTest
 {
     static AndroidJavaObject.JniCall call(string method)

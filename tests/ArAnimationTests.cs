@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 10: animate the AR content.</summary>
+/// <summary>Animate the AR content.</summary>
 public class ArAnimationTests : EngineTest
 {
     [Fact]

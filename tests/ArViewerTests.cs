@@ -6,7 +6,7 @@ using Vuforia;
 using Xunit;
 using Status = Vuforia.TrackableBehaviour.Status;
 
-/// <summary>Issue 9: recognise a target in the AR space viewer and show its content.</summary>
+/// <summary>Recognise a target in the AR space viewer and show its content.</summary>
 public class ArViewerTests : EngineTest
 {
     static DefaultTrackableEventHandler Target(string name, params GameObject[] children)

@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 5: point the compass at a landmark or at home.</summary>
+/// <summary>Point the compass at a landmark or at home.</summary>
 public class CompassTests : EngineTest
 {
     static readonly LocationInfo needle = new LocationInfo { latitude = 47.6205f, longitude = -122.34929f };

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issue 12: collect the find spots by walking to them.</summary>
+/// <summary>Collect the find spots by walking to them.</summary>
 public class FindSpotsTests : EngineTest
 {
     public FindSpotsTests()

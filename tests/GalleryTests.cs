@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issue 11: take an AR screenshot and find it in the gallery.</summary>
+/// <summary>Take an AR screenshot and find it in the gallery.</summary>
 public class GalleryTests : EngineTest
 {
     static Texture2D decode(string path)

@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issue 8: show the opening hours from the web service.</summary>
+/// <summary>Show the opening hours from the web service.</summary>
 public class HoursTests : EngineTest
 {
     static Dictionary<string, Text> hoursFrom(Func<string, string> answer)

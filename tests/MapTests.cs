@@ -5,7 +5,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issue 6: show the landmarks near the needle on the map.</summary>
+/// <summary>Show the landmarks near the needle on the map.</summary>
 public class MapTests : EngineTest
 {
     static readonly byte[] png = new Texture2D(1024, 1024).EncodeToPNG();

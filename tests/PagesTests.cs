@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 3: start the app and move between its pages.</summary>
+/// <summary>Start the app and move between its pages.</summary>
 public class PagesTests : EngineTest
 {
     [Fact]

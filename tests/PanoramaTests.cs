@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issue 7: spin the 360° panorama with its landmark labels.</summary>
+/// <summary>Spin the 360° panorama with its landmark labels.</summary>
 public class PanoramaTests : EngineTest
 {
     static readonly Texture2D[] textures = Enumerable.Range(0, 4).Select(i => new Texture2D(1930, 500) { name = "Pano" + i }).ToArray();

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issue 4: open a landmark's slideshow and move through its slides.</summary>
+/// <summary>Open a landmark's slideshow and move through its slides.</summary>
 public class SlideshowTests : EngineTest
 {
     static SlideshowNavigation OpenRenteTo()

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issue 14: show a toast and play the video.</summary>
+/// <summary>Show a toast and play the video.</summary>
 public class ToastTests : EngineTest
 {
     GameObject panel;

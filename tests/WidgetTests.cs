@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Issue 15: UI widgets and helpers.</summary>
+/// <summary>UI widgets and helpers.</summary>
 public class WidgetTests : EngineTest
 {
     [Fact]
