@@ -6,10 +6,10 @@ public class VisibilityAction : MonoBehaviour {
 	/// Sends ToggleBanner up the parent chain; no error if nothing handles it.
 	/// </summary>
 	void OnBecameVisible() {
-	    gameObject.SendMessageUpwards("ToggleBanner",SendMessageOptions.DontRequireReceiver); ;
+	    gameObject.SendMessageUpwards("ToggleBanner",SendMessageOptions.DontRequireReceiver);
 	}
 	
 	void OnBecameInvisible() {
-	    gameObject.SendMessageUpwards("ToggleBanner",SendMessageOptions.DontRequireReceiver); ;
+	    gameObject.SendMessageUpwards("ToggleBanner",SendMessageOptions.DontRequireReceiver);
 	}
 }
